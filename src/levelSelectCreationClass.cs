@@ -23,7 +23,7 @@ public class levelSelectCreationClass : MonoBehaviour
 
 	float distCircleX = 0.7f;
 
-	int numberOfLevels;
+	public int numberOfLevels;
 	int currentLevels;
 	int currentPage;
 
@@ -44,8 +44,7 @@ public class levelSelectCreationClass : MonoBehaviour
 		currentPage = 0;
 
 		int levelsPerPage = numberOfRows * numberOfColumns;
-		// Rounds up, so 21 levels at 20 per page gives 2 pages. numberOfLevels is never set here,
-		// so with 0 levels no pages are built.
+		// Rounds up, so 21 levels at 20 per page gives 2 pages. numberOfLevels is set by the scene.
 		int numberOfPages = (int)Mathf.Ceil((float)numberOfLevels/(float)levelsPerPage);
 
 		float finalDistCircle = numberOfPages*distCircleX;
