@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Press-to-blow button. Once released, it grows the current gumball every frame until it pops, and
-/// ignores touches from then on.
+/// Press-to-blow button. Once released, it grows the current gumball every frame and ignores
+/// touches until it pops.
 /// </summary>
 public class blowButtonClass : MonoBehaviour, ITouchable {
 	bool mustFocus = true;
@@ -95,6 +95,7 @@ public class blowButtonClass : MonoBehaviour, ITouchable {
 				
 				if (ballScale.x > 1f) {
 					thisAudios[1].Stop();
+					blowGum = false;
 					// The button hides itself and the gumball is destroyed; gumballState "done"
 					// tells coinClass the round is over.
 					gameObject.SetActive(false);

@@ -114,7 +114,7 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 		}
 		else if (globalScript.mixState == "startMixing") {
 			Vector3 ro = Vector3.back*90;
-			ro.z -= mixSpoon.transform.rotation.z;
+			ro.z -= mixSpoon.transform.rotation.eulerAngles.z;
 			mixSpoon.transform.Rotate(ro);
 
 			oldMixSpoonPos = mixSpoon.transform.position;
@@ -177,7 +177,7 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 					DestroyImmediate(mixSpoon);
 
 					Vector3 r = Vector3.back*90;
-					r.z -= scoopSpoon.transform.rotation.z;
+					r.z -= scoopSpoon.transform.rotation.eulerAngles.z;
 
 					float rotAngle = 117f;
 
@@ -251,6 +251,7 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 
 				// Six portions finish the scene, which matches a pan with six slots.
 				if (gumCount >= 6) {
+					touchController.FocusObject = null;
 					DestroyImmediate(scoopSpoon);
 
 					globalScript.mixState = "done";

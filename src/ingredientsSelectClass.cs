@@ -51,7 +51,7 @@ public class ingredientsSelectClass : MonoBehaviour {
         // With no chocolate chosen, choco_crisp is used.
         if (nameOfActiveChocolate == null) nameOfActiveChocolate = "choco_crisp";
 
-        GameObject activeObj = transform.FindChild(nameOfActiveChocolate).gameObject;
+        GameObject activeObj = transform.FindChild(nameOfActiveChocolate)?.gameObject;
         if (activeObj == null) activeObj = transform.GetChild(0).gameObject;
 
         for (int i = 0; i < transform.childCount; i++) {
@@ -64,7 +64,7 @@ public class ingredientsSelectClass : MonoBehaviour {
         }
 
         //final pan group stuff
-        finalPanObject = finalPanGroup.transform.FindChild(nameOfActiveChocolate).gameObject;
+        finalPanObject = finalPanGroup.transform.FindChild(nameOfActiveChocolate)?.gameObject;
         if (finalPanObject == null) finalPanObject = finalPanGroup.transform.GetChild(0).gameObject;
 
         for (int i = 0; i < finalPanGroup.transform.childCount; i++) {
@@ -120,7 +120,7 @@ public class ingredientsSelectClass : MonoBehaviour {
         } else if (globalScript.mixState == "startMixing") {
 
             Vector3 rot = Vector3.back * 90.0f;
-            rot.z -= mixSpoon.transform.rotation.z;
+            rot.z -= mixSpoon.transform.rotation.eulerAngles.z;
             mixSpoon.transform.Rotate(rot);
 
             // startMixing lasts only this one frame before moving on to waitingForMix.
@@ -184,7 +184,7 @@ public class ingredientsSelectClass : MonoBehaviour {
 
                     //mix spoon transitions off screen and scoop spoon comes on
                     Vector3 rot = Vector3.back * 90.0f;
-                    rot.z -= scoopSpoon.transform.rotation.z;
+                    rot.z -= scoopSpoon.transform.rotation.eulerAngles.z;
 
                     // The scoop spoon settles at 117 degrees.
                     float rotAmt = 90.0f + 27.0f;
@@ -246,6 +246,7 @@ public class ingredientsSelectClass : MonoBehaviour {
                 audioSFX[1].Play();
 
                 if (scale.x >= 1) {
+                    touchController.FocusObject = null;
                     DestroyImmediate(scoopSpoon);
 
                     globalScript.mixState = "done";

@@ -61,7 +61,7 @@ public class spoonClass : MonoBehaviour, ITouchable {
 
     // Use this for initialization
     void Start () {
-        startPosition = transform.localPosition;
+        startPosition = transform.position;
         // x is forced to 0 because the spoon is tweened in to x = 0. Releasing it returns it there
         // rather than to its off-screen start.
         startPosition.x = 0;

@@ -7,6 +7,7 @@ public class GameTests {
 		Store.answerPaid = false;
 		PlayerPrefs.SetInt("isAllUnlocked", 0);
 		globalScript.gumMachineChosen = "";
+		globalScript.objectChosen = null;
 		levelSelectCreationClass.finalScrollPosition = new Vector3();
 	}
 
@@ -59,6 +60,11 @@ public class GameTests {
 		Assert.Null(globalScript.currentGumball);
 		Assert.True(Find("coinButton").GetComponents<AudioSource>()[3].isPlaying);
 		Assert.Equal(ads + 1, AdNetwork.interstitialsShown);
+
+		// A second round's blow waits for its own press.
+		Play(host, "tap coinButton", "wait 150", "tap chewButton", "wait 105");
+		Assert.Contains("gumballState canBlow", Play(host, "wait 60"));
+		Assert.Contains("gumballState done", Play(host, "tap blowButton", "wait 60"));
 	}
 
 	[Theory]
@@ -83,6 +89,29 @@ public class GameTests {
 			Play(host, "drag scoopSpoon 0,-1 " + drop, "wait 30");
 		Assert.Contains("text \"Well Done!\"", host.Status());
 		Assert.Contains("scene " + fridge, Play(host, "wait 100"));
+	}
+
+	[Fact]
+	public void ChocolateKitchenWithAnUnknownChoiceUsesItsFirstChocolate() {
+		globalScript.objectChosen = "mint";
+		Assert.Contains("text \"Drag and drop to mix the ingredients!\"", Play(new Host(), "scene chocolateMixScene", "wait 60"));
+		Assert.NotNull(Find("sugar"));
+	}
+
+	[Fact]
+	public void SpoonUnderAMovedParentSlidesBackToItsPlace() {
+		Host host = new Host();
+		Play(host, "scene chocolateMixScene");
+		GameObject holder = new GameObject("holder");
+		GameObject spoon = new GameObject("offsetSpoon");
+		spoon.transform.SetParent(holder.transform);
+		spoon.AddComponent<SpriteRenderer>();
+		spoon.AddComponent<BoxCollider2D>();
+		spoon.AddComponent<AudioSource>();
+		spoon.AddComponent<spoonClass>();
+		holder.transform.position = new Vector3(3, 1, 0);
+		Play(host, "drag offsetSpoon 4,3", "wait 40");
+		Assert.Equal(new Vector3(0, 1, 0), spoon.transform.position);
 	}
 
 	[Fact]
@@ -173,6 +202,15 @@ public class GameTests {
 		machineSelectClass.finalScrollPosition = new Vector3(-6, 0, 0);
 		Play(host, "wait 30");
 		Assert.Equal(new Vector3(-6, 0, 0), row.localPosition);
+
+		// A row under a moved parent stays where it is put.
+		GameObject holder = new GameObject("holder");
+		GameObject offsetRow = new GameObject("offsetRow");
+		offsetRow.transform.SetParent(holder.transform);
+		offsetRow.AddComponent<machineSelectClass>();
+		holder.transform.position = new Vector3(2, 0, 0);
+		Play(host, "wait 30");
+		Assert.Equal(new Vector3(2, 0, 0), offsetRow.transform.position);
 	}
 
 	[Fact]

@@ -77,6 +77,9 @@ namespace UnityEngine {
 		// The angle about z, in degrees, of a rotation about z alone.
 		internal float angleZ { get { return (float)(Math.Atan2(z, w) * 360 / Math.PI); } }
 
+		// Degrees from 0 to 360, for a rotation about z alone as the game's are.
+		public Vector3 eulerAngles { get { return new Vector3(0, 0, (angleZ + 360) % 360); } }
+
 		public static Quaternion operator *(Quaternion a, Quaternion b) {
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
