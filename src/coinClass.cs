@@ -89,7 +89,7 @@ public class coinClass : MonoBehaviour, ITouchable {
 		if (currentCoin != null)
 			DestroyImmediate(currentCoin);
 
-		GameObject newCoin = (GameObject)Instantiate(coin);
+		GameObject newCoin = Instantiate(coin);
 
 		newCoin.transform.position = transform.position;
 
@@ -132,7 +132,7 @@ public class coinClass : MonoBehaviour, ITouchable {
 
 				state = "dropGumball";
 				
-				GameObject newGumball = (GameObject)Instantiate(gumball);
+				GameObject newGumball = Instantiate(gumball);
 				Vector3 pos = lever.transform.position;
 				pos.y -= 0.5f;
 				newGumball.transform.position = pos;

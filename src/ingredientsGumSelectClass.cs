@@ -125,7 +125,7 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 			globalScript.mixState = "waitingForMix";
 			instructionsText.changeText("Mix the Ingredients!");
 
-			GameObject emptyObj = (GameObject)Instantiate(emptySprite);
+			GameObject emptyObj = Instantiate(emptySprite);
 			SpriteRenderer sprRend = emptyObj.GetComponent<SpriteRenderer>();
 			sprRend.sprite = activeMeltedChocolate;
 			sprRend.sortingOrder = 15;
@@ -211,7 +211,7 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 			// holds a scoop.
 			if (scoopSpoon.transform.childCount <= 1
 			    && activeMeltedRenderer.bounds.Contains(new Vector2(touch_pos.x, touch_pos.y))) {
-				GameObject emptyObj = (GameObject)Instantiate(emptySprite);
+				GameObject emptyObj = Instantiate(emptySprite);
 				emptyObj.transform.parent = scoopSpoon.transform;
 
 				SpriteRenderer sprRend = emptyObj.GetComponent<SpriteRenderer>();

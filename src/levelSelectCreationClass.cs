@@ -45,7 +45,7 @@ public class levelSelectCreationClass : MonoBehaviour
 
 		int levelsPerPage = numberOfRows * numberOfColumns;
 		// Rounds up, so 21 levels at 20 per page gives 2 pages. numberOfLevels is set by the scene.
-		int numberOfPages = (int)Mathf.Ceil((float)numberOfLevels/(float)levelsPerPage);
+		int numberOfPages = (int)Mathf.Ceil((float)numberOfLevels/levelsPerPage);
 
 		float finalDistCircle = numberOfPages*distCircleX;
 
@@ -58,7 +58,7 @@ public class levelSelectCreationClass : MonoBehaviour
 			// and 0.7.
 			float circlePos = -finalDistCircle*0.5f + (i-0.5f)*distCircleX;
 
-			GameObject newSelectCircle = (GameObject)Instantiate(selectionCircle);
+			GameObject newSelectCircle = Instantiate(selectionCircle);
 			Vector3 scctemp = newSelectCircle.transform.localPosition;
 
 			scctemp.x = circlePos;
@@ -95,13 +95,13 @@ public class levelSelectCreationClass : MonoBehaviour
 		float finalDistX = numberOfColumns*distX;
 		float finalDistY = numberOfRows*distY;
 
-		GameObject newPage = ((GameObject)Instantiate(levelsPage));
+		GameObject newPage = Instantiate(levelsPage);
 		newPage.transform.parent = scrollSelectGroup.transform;
 		pages.Add(newPage);
 
 		for (int i=1; i<=numberOfRows; i++) {
 			for (int j=1; j<=numberOfColumns; j++) {
-				GameObject levelObject = ((GameObject)Instantiate(levelButton));
+				GameObject levelObject = Instantiate(levelButton);
 				levelObject.transform.SetParent(newPage.transform);
 
 				Vector3 pos = levelObject.transform.localPosition;
