@@ -33,7 +33,7 @@ public class machineSelectClass : MonoBehaviour
             child.localPosition = pos;
         }
 
-        finalScrollPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+        finalScrollPosition = transform.localPosition;
     }
 
     void Update()
