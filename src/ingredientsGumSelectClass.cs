@@ -113,9 +113,9 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 			}
 		}
 		else if (globalScript.mixState == "startMixing") {
-			Vector3 ro = Vector3.back*90;
-			ro.z -= mixSpoon.transform.rotation.eulerAngles.z;
-			mixSpoon.transform.Rotate(ro);
+			Vector3 rot = Vector3.back*90;
+			rot.z -= mixSpoon.transform.rotation.eulerAngles.z;
+			mixSpoon.transform.Rotate(rot);
 
 			oldMixSpoonPos = mixSpoon.transform.position;
 
@@ -141,13 +141,13 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 			activeMeltedRenderer = sprRend;
 		}
 		else if (globalScript.mixState == "waitingForMix") {
-			Vector3 touch_position = mixSpoon.transform.GetChild(0).position;
+			Vector3 mixSpoonPos = mixSpoon.transform.GetChild(0).position;
 
 			// Progress needs the spoon tip to have moved since the last frame and to be inside the
 			// melted sprite. At 0.01 alpha per qualifying frame, it takes 100 such frames to reach
 			// full opacity.
-			if (!Vector3.Equals(touch_position, oldMixSpoonPos)
-			    && activeMeltedRenderer.bounds.Contains(new Vector2(touch_position.x, touch_position.y))) {
+			if (!Vector3.Equals(mixSpoonPos, oldMixSpoonPos)
+			    && activeMeltedRenderer.bounds.Contains(new Vector2(mixSpoonPos.x, mixSpoonPos.y))) {
 				if (!audioSFX[0].isPlaying) {
 					audioSFX[0].Play();
 				}
@@ -158,7 +158,7 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 				activeMeltedRenderer.color = c;
 				activeMeltedObj.transform.Rotate(Vector3.forward * 2f);
 
-				oldMixSpoonPos = touch_position;
+				oldMixSpoonPos = mixSpoonPos;
 
 				if (c.a >= 1f) {
 					if (audioSFX[0].isPlaying) {
@@ -176,12 +176,12 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 					touchController.FocusObject = null;
 					DestroyImmediate(mixSpoon);
 
-					Vector3 r = Vector3.back*90;
-					r.z -= scoopSpoon.transform.rotation.eulerAngles.z;
+					Vector3 rot = Vector3.back*90;
+					rot.z -= scoopSpoon.transform.rotation.eulerAngles.z;
 
 					float rotAngle = 117f;
 
-					scoopSpoon.transform.Rotate(r);
+					scoopSpoon.transform.Rotate(rot);
 
 					LeanTween.rotateZ(scoopSpoon, rotAngle, 0.5f).setEase(LeanTweenType.easeOutQuad);
 					LeanTween.moveX(scoopSpoon, 0f, 0.5f).setEase(LeanTweenType.easeOutQuad);
@@ -205,12 +205,12 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 			}
 		}
 		else if (globalScript.mixState == "waitingForScoop") {
-			Vector3 touch_pos = scoopSpoon.transform.GetChild(0).position;
+			Vector3 scoopSpoonPos = scoopSpoon.transform.GetChild(0).position;
 
 			// Child 0 is the spoon tip, so one child means the spoon is empty and two means it
 			// holds a scoop.
 			if (scoopSpoon.transform.childCount <= 1
-			    && activeMeltedRenderer.bounds.Contains(new Vector2(touch_pos.x, touch_pos.y))) {
+			    && activeMeltedRenderer.bounds.Contains(new Vector2(scoopSpoonPos.x, scoopSpoonPos.y))) {
 				GameObject emptyObj = Instantiate(emptySprite);
 				emptyObj.transform.parent = scoopSpoon.transform;
 
@@ -234,15 +234,15 @@ public class ingredientsGumSelectClass : MonoBehaviour {
 
 					BoxCollider2D finalPanChildCollider = finalPanChild.GetComponent<BoxCollider2D>();
 					
-					if (finalPanChildCollider.bounds.Contains(new Vector2(touch_pos.x, touch_pos.y))
+					if (finalPanChildCollider.bounds.Contains(new Vector2(scoopSpoonPos.x, scoopSpoonPos.y))
 					    && finalPanChild.childCount <= 0) {
 						audioSFX[1].Play();
 
-						Transform iceCreamTransform = scoopSpoon.transform.GetChild(1);
+						Transform scoopTransform = scoopSpoon.transform.GetChild(1);
 
-						iceCreamTransform.parent = finalPanChild;
+						scoopTransform.parent = finalPanChild;
 						
-						LeanTween.move(iceCreamTransform.gameObject, new Vector2(finalPanChild.position.x, finalPanChild.position.y), 0.5f);
+						LeanTween.move(scoopTransform.gameObject, new Vector2(finalPanChild.position.x, finalPanChild.position.y), 0.5f);
 						gumCount++;
 
 						break;

@@ -59,11 +59,11 @@ public class levelSelectCreationClass : MonoBehaviour
 			float circlePos = -finalDistCircle*0.5f + (i-0.5f)*distCircleX;
 
 			GameObject newSelectCircle = Instantiate(selectionCircle);
-			Vector3 scctemp = newSelectCircle.transform.localPosition;
+			Vector3 newSelectCirclePosition = newSelectCircle.transform.localPosition;
 
-			scctemp.x = circlePos;
+			newSelectCirclePosition.x = circlePos;
 
-			newSelectCircle.transform.localPosition = scctemp;
+			newSelectCircle.transform.localPosition = newSelectCirclePosition;
 
 			circles.Add(newSelectCircle);
 		}
